@@ -118,7 +118,8 @@ namespace UnityEngine
     }
 
     // A class, not a struct: keyMove sets y on the result of an assignment, which C# allows only
-    // on a reference. Every member hands out a new one, so it still acts as a value.
+    // on a reference. The operators hand out new ones, and keyMove writes the edited position back
+    // to where it came from, so the result is the same as with a value.
     public class Vector3
     {
         public float x, y, z;
