@@ -52,13 +52,13 @@ public class MouseOrbit : MonoBehaviour
         }
         else
         {
-            if (Camera.main.orthographicSize < 0.5f)
+            if (Camera.main.orthographicSize <= 0.5f)
             {
             }
             else
             {
-                // Scrolling up subtracts 0.5 only while the size is at least 0.5, so it bottoms
-                // out at 0.
+                // Scrolling up subtracts 0.5 only while the size is above 0.5, so it bottoms
+                // out at 0.5.
                 Camera.main.orthographicSize = Camera.main.orthographicSize - 0.5f;
             }
         }

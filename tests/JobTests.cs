@@ -40,7 +40,7 @@ public class JobTests
         {
             Host.Frame("scroll=1");
         }
-        Assert.Equal(0f, Camera.main.orthographicSize);
+        Assert.Equal(0.5f, Camera.main.orthographicSize);
         Host.Frame("button=0 mouse=1,0");
         Near(new Vector3(0, 5, 0), camera.eulerAngles);
         Host.Frame("button=1 mouse=1,1");
