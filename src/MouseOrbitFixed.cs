@@ -57,11 +57,12 @@ public class MouseOrbitFixed : MonoBehaviour
         }
         else
         {
-            if (Camera.main.orthographicSize < 0)
+            if (Camera.main.orthographicSize < 0.2f)
             {
             }
             else
             {
+                // Subtracts 0.1 only while the size is at least 0.2, so it stays above 0.
                 Camera.main.orthographicSize = Camera.main.orthographicSize - 0.1f;
             }
         }

@@ -67,6 +67,11 @@ public class JobTests
         Assert.Equal(4.9f, Camera.main.orthographicSize, 3);
         Near(new Vector3(0.4f, 0, -30), Camera.main.transform.position);
         Near(new Vector3(0, 335, 0), Camera.main.transform.eulerAngles);
+        for (int i = 0; i < 60; i++)
+        {
+            Host.Frame("scroll=1");
+        }
+        Assert.Equal(0.1f, Camera.main.orthographicSize, 3);
     }
 
     [Fact]
