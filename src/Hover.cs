@@ -39,14 +39,13 @@ public class Hover : MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        bool freq = true;
         GUI.backgroundColor = Color.cyan;
-        if (hover == freq)
+        if (hover)
         {
-            Vector3 a;
+            Vector3 mousePosition = Input.mousePosition;
             // GUI y runs top-down, so Screen.height minus the mouse y places the name 20 px right
             // of the cursor.
-            GUI.Button(new Rect((a = Input.mousePosition).x + 20, (float) Screen.height - a.y, (float) 300, (float) 30), gameObject.name);
+            GUI.Button(new Rect(mousePosition.x + 20, Screen.height - mousePosition.y, 300, 30), gameObject.name);
         }
         ;
     }
