@@ -20,10 +20,10 @@ public class MouseOrbit : MonoBehaviour
     public Transform cam;
     public virtual void Start()
     {
-        Vector3 a;
         // Starting from the current angles keeps the first drag from snapping.
-        x = (a = transform.eulerAngles).y;
-        y = a.x;
+        Vector3 angles = transform.eulerAngles;
+        x = angles.y;
+        y = angles.x;
         if (rigidbody)
         {
             rigidbody.freezeRotation = true;

@@ -21,10 +21,9 @@ public class MouseOrbitFixed : MonoBehaviour
     public Transform cam;
     public virtual void Start()
     {
-        Vector3 a;
         // Overrides the 270 field value, so yaw always starts at 0.
         x = 0;
-        y = (a = transform.eulerAngles).x;
+        y = transform.eulerAngles.x;
         if (rigidbody)
         {
             rigidbody.freezeRotation = true;
