@@ -10,13 +10,9 @@ public class keyMove : MonoBehaviour
     public float height = 5.94f;
     public virtual void Update()
     {
-        float newHeight;
         Vector3 leftPosition;
-        float leftY;
         Vector3 downPosition;
-        float downY;
         Vector3 rightPosition;
-        float rightY;
         Vector3 upPosition;
         if (Input.GetKey(KeyCode.LeftArrow))
         {
@@ -27,8 +23,8 @@ public class keyMove : MonoBehaviour
             // height is pinned back to the height value after each move.
             if (characterMove.transform.position.y != height)
             {
-                newHeight = height;
-                (leftPosition = characterMove.transform.position).y = leftY = newHeight;
+                leftPosition = characterMove.transform.position;
+                leftPosition.y = height;
                 characterMove.transform.position = leftPosition;
             }
         }
@@ -37,8 +33,8 @@ public class keyMove : MonoBehaviour
             transform.Translate(0, 0, -Time.deltaTime * 3, Camera.main.transform);
             if (characterMove.transform.position.y != height)
             {
-                newHeight = height;
-                (downPosition = characterMove.transform.position).y = downY = newHeight;
+                downPosition = characterMove.transform.position;
+                downPosition.y = height;
                 characterMove.transform.position = downPosition;
             }
         }
@@ -47,8 +43,8 @@ public class keyMove : MonoBehaviour
             transform.Translate(Time.deltaTime * 3, 0, 0, Camera.main.transform);
             if (characterMove.transform.position.y != height)
             {
-                newHeight = height;
-                (rightPosition = characterMove.transform.position).y = rightY = newHeight;
+                rightPosition = characterMove.transform.position;
+                rightPosition.y = height;
                 characterMove.transform.position = rightPosition;
             }
         }
@@ -57,8 +53,8 @@ public class keyMove : MonoBehaviour
             transform.Translate(0, 0, Time.deltaTime * 3, Camera.main.transform);
             if (characterMove.transform.position.y != height)
             {
-                newHeight = height;
-                (upPosition = characterMove.transform.position).y = rightY = newHeight;
+                upPosition = characterMove.transform.position;
+                upPosition.y = height;
                 characterMove.transform.position = upPosition;
             }
         }
