@@ -22,46 +22,38 @@ public class objectOpacity : MonoBehaviour
         // opaque.
         float alpha = 0.2f;
         Color color = skin1.renderer.material.color;
-        float skin1Alpha;
-        color.a = skin1Alpha = alpha;
+        color.a = alpha;
         // Color is a struct, so the alpha edit only takes effect once written back. The shader
         // must support transparency for the change to show.
         skin1.renderer.material.color = color;
         alpha = 0.2f;
         Color color1 = skin2.renderer.material.color;
-        float skin2Alpha;
-        color1.a = skin2Alpha = alpha;
+        color1.a = alpha;
         skin2.renderer.material.color = color1;
         alpha = 0.2f;
         Color color2 = lung.renderer.material.color;
-        float lungAlpha;
-        color2.a = lungAlpha = alpha;
+        color2.a = alpha;
         lung.renderer.material.color = color2;
         alpha = 0.2f;
         Color color3 = brain1.renderer.material.color;
-        float brain1Alpha;
-        color3.a = brain1Alpha = alpha;
+        color3.a = alpha;
         brain1.renderer.material.color = color3;
         alpha = 0.2f;
         Color color4 = brain2.renderer.material.color;
-        float brain2Alpha;
-        color4.a = brain2Alpha = alpha;
+        color4.a = alpha;
         brain2.renderer.material.color = color4;
         alpha = 0.2f;
         Color color5 = cerebellum1.renderer.material.color;
-        float cerebellum1Alpha;
-        color5.a = cerebellum1Alpha = alpha;
+        color5.a = alpha;
         cerebellum1.renderer.material.color = color5;
         // Hair and hairband get half the body's alpha: 0.1 against 0.2.
         alpha = 0.1f;
         Color color6 = hair.renderer.material.color;
-        float hairAlpha;
-        color6.a = hairAlpha = alpha;
+        color6.a = alpha;
         hair.renderer.material.color = color6;
         alpha = 0.1f;
         Color color7 = hairband.renderer.material.color;
-        float hairbandAlpha;
-        color7.a = hairbandAlpha = alpha;
+        color7.a = alpha;
         hairband.renderer.material.color = color7;
     }
     /// <summary>
