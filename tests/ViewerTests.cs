@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // Each test loads the example's scene 0 and plays frames through the example's own frame code.
-public class JobTests
+public class ViewerTests
 {
     static Color Colour(string part) => GameObject.Find(part).renderer.material.color;
 
